@@ -59,11 +59,12 @@ public class GameManager : MonoBehaviour
             wait_time--;
         }
 
-        // Zero is reached exactly once when counting down, so Play runs a single time; time only
-        // starts on the next frame.
+        // Zero is reached once when counting down; wait_time then steps past it, so Play runs a
+        // single time and time only starts on the next frame.
         if (wait_time == 0)
         {
             playableDirector.Play();
+            wait_time--;
         }
     }
 
