@@ -127,14 +127,15 @@ public class GameTests
     [Fact]
     public void HudShowsImageBannerAndCountdownAndTurnsTheBoard()
     {
-        string[] lines = Run("0 Return\n1700\n");
+        string[] lines = Run("0 Return\n1685\n");
         string[] expected =
         {
             "842 show Image", "842 show TextRed", "962 hide TextRed", "969 show Count0", "999 hide Count0",
             "999 show Count1", "1029 hide Count1", "1029 show Count2", "1059 hide Count2", "1059 show Count3",
-            "1082 hide Image", "1082 hide Count3", "1562 show Image", "1562 show TextBlue",
+            "1082 hide Image", "1082 hide Count3", "1562 show Image", "1562 show TextBlue", "1682 hide TextBlue",
         };
-        Assert.Equal(expected, lines.Where(line => line.Contains(" show ") || line.Contains(" hide ")).Where(line => !line.StartsWith("1 ")).Take(expected.Length));
+        // On frame 1 the scripts hide every image and text, as the engine shows them at first.
+        Assert.Equal(expected, lines.Where(line => line.Contains(" show ") || line.Contains(" hide ")).Skip(7));
         Assert.Equal(new[] { "1 rotate NotesControler (0, 180, 0)", "962 rotate NotesControler (0, 0, 0)", "1682 rotate NotesControler (0, 180, 0)" }, Events(lines, "rotate"));
     }
 

@@ -155,18 +155,14 @@ namespace UnityEngine
 
         private static void Touch(Collider a, Collider b, string message)
         {
-            foreach (Component component in a.gameObject.components.ToArray())
+            foreach ((Collider self, Collider other) in new[] { (a, b), (b, a) })
             {
-                if (component is MonoBehaviour script)
+                foreach (Component component in self.gameObject.components.ToArray())
                 {
-                    Send(script, message, b);
-                }
-            }
-            foreach (Component component in b.gameObject.components.ToArray())
-            {
-                if (component is MonoBehaviour script)
-                {
-                    Send(script, message, a);
+                    if (component is MonoBehaviour script)
+                    {
+                        Send(script, message, other);
+                    }
                 }
             }
         }
