@@ -72,9 +72,9 @@ public class GameTests
     }
 
     [Fact]
-    public void AttackPlacesTheDirectionPressedInEachSlot()
+    public void AttackPlacesTheFirstDirectionPressedInEachSlot()
     {
-        string[] lines = Run("0 Return\n127 W\n142 RightArrow\n157 S\n172 LeftArrow\n180\n");
+        string[] lines = Run("0 Return\n127 W\n142 RightArrow\n143 W\n157 S\n172 LeftArrow\n180\n");
         string[] expected = { "129 instantiate NoteUp(Clone)", "144 instantiate NoteRight(Clone)", "159 instantiate NoteDown(Clone)", "174 instantiate NoteLeft(Clone)" };
         Assert.Equal(expected, Events(lines, "instantiate"));
     }
