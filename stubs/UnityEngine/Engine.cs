@@ -11,7 +11,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public static int frame;
+        internal static int frame;
         public static Action<string> sceneBuilder;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -20,7 +20,7 @@ namespace UnityEngine
         internal static string nextScene;
         private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-        public static void Print(string text)
+        internal static void Print(string text)
         {
             Console.WriteLine(frame + " " + text);
         }
