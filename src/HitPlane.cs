@@ -47,7 +47,7 @@ public class HitPlane : MonoBehaviour
             Vector3 pos = transform.position;
             // Sweep progress 0..1 mapped to -8..8 for move_range 16; at 1.5 s of a 2 s sweep x =
             // 0.75 * 16 - 8 = 4.
-            pos.x = ((GameManager.instance.time) / move_time) % 1 * (move_range) - (move_range / 2);
+            pos.x = (GameManager.instance.time / move_time) % 1 * move_range - (move_range / 2);
 
             transform.position = pos;
 
